@@ -18,7 +18,7 @@ public class MainMenuController : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-				GssAdSdk.TenlogixAds.logScreen (Application.loadedLevelName);
+				GssAdSdk.MelrovikAds.logScreen (Application.loadedLevelName);
 		if (soundCheck == 0) {
 			
 				}
