@@ -82,6 +82,7 @@ public class UIController : MonoBehaviour
 
 
         soundSlider.GetComponent<Slider> ().value = PlayerPrefs.GetInt ("Sound", 1);
+        StartCoroutine ("DelaySound");
         //Set Timescale to normal
         Time.timeScale = 1;
 
@@ -209,10 +210,12 @@ public class UIController : MonoBehaviour
 
         Time.timeScale = 1;
 
+        soundtemp = (int)soundSlider.GetComponent<Slider> ().value;
         PlayerPrefs.SetInt ("Sound", soundtemp);
 
 
         UI_InGame.SetActive(true);
+        soundSlider.SetActive(true);
         UI_PausePanel.SetActive(false);
 
         // Resets the pause panel to half scale so the next BounceIn grows it from the same size.
