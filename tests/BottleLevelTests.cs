@@ -1,8 +1,74 @@
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class BottleLevelTests : Play
 {
+	[Fact]
+	public void SlowVanLoadsTheBottlesAtTheShop ()
+	{
+		Open (1);
+		Engine.Touch (Find ("MilkShop"), Vehicle);
+		Engine.Run (2.5f);
+		Assert.Equal (2.5f, Find ("FillSlider").GetComponent<Slider> ().value, 1);
+		Assert.Equal ("2", Text ("MilkBottleNum"));
+		Engine.Run (1.6f);
+		Assert.True (Shop.isFilled);
+		Assert.False (Shop.renderer.enabled);
+		Assert.Null (Find ("FillSlider"));
+		Assert.Equal ("4", Text ("MilkBottleNum"));
+	}
+
+	[Fact]
+	public void TooFastOrLeavingEarlyLoadsNothing ()
+	{
+		Open (1);
+		Stay ("MilkShop", 5, speed: 4);
+		Assert.Equal (0, Shop.MilkBottles_Current);
+		Stay ("MilkShop", 1.5f);
+		Assert.Null (Find ("FillSlider"));
+		Assert.False (Shop.isFilled);
+		Assert.Equal (1, Shop.MilkBottles_Current);
+	}
+
+	[Fact]
+	public void SlowVanHandsOneBottleToAHouse ()
+	{
+		Open (1);
+		Stay ("MilkShop", 4.1f);
+		var house = Find ("House1");
+		Stay ("House1", 3.1f);
+		Assert.Equal (3, Shop.MilkBottles_Current);
+		Assert.Equal ("1/4", Text ("DropPoints_Num"));
+		Assert.False (house.renderer.enabled);
+		Assert.False (house.collider.enabled);
+		Assert.Null (Find ("MapMark1"));
+		Assert.Equal (1, Application.loadedLevel);
+	}
+
+	[Fact]
+	public void NoDeliveryWhenTooFastOrWithoutBottles ()
+	{
+		Open (1);
+		Stay ("House1", 4);
+		Stay ("MilkShop", 4.1f);
+		Stay ("House2", 4, speed: 2);
+		Assert.Equal (4, Shop.MilkBottles_Current);
+		Assert.Equal ("0/4", Text ("DropPoints_Num"));
+		Assert.True (Find ("House1").renderer.enabled);
+		Assert.True (Find ("House2").renderer.enabled);
+	}
+
+	[Fact]
+	public void Scene7KeepsTheMapMark ()
+	{
+		Open (7);
+		Stay ("MilkShop", 4.1f);
+		Stay ("House1", 3.1f);
+		Assert.Equal ("1/4", Text ("DropPoints_Num"));
+		Assert.NotNull (Find ("MapMark1"));
+	}
+
 	[Fact]
 	public void Level1IsFilledAndDeliveredToCompletion ()
 	{
@@ -14,12 +80,7 @@ public class BottleLevelTests : Play
 		Engine.Run (3.1f);
 
 		Assert.True (Manager.isParked);
-		Assert.Null (Find ("InGame"));
-		Assert.Null (Find ("PauseButton"));
-		Assert.Null (Find ("Camera2"));
-		Assert3 (1, 1, 1, Find ("LevelCompletePanel").transform.localScale);
-		Assert.Equal (0, Time.timeScale);
+		AssertEnded ("LevelCompletePanel");
 		Assert.Equal (2, PlayerPrefs.GetInt ("LevelsUnlocked"));
-		Assert.Contains ("interstitial ad asked for: AdFail", output.ToString ());
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -51,5 +52,15 @@ public abstract class Play
 	protected static void Assert3 (float x, float y, float z, Vector3 v)
 	{
 		Assert.Equal (new [] { x, y, z }, new [] { v.x, v.y, v.z });
+	}
+
+	/// <summary>A level's end: the UI gives way to its panel, grown to full size while time is stopped, and one ad is asked for.</summary>
+	protected void AssertEnded (string panel)
+	{
+		foreach (var hidden in new [] { "InGame", "PauseButton", "Camera2" })
+			Assert.Null (Find (hidden));
+		Assert3 (1, 1, 1, Find (panel).transform.localScale);
+		Assert.Equal (0, Time.timeScale);
+		Assert.Single (Regex.Matches (output.ToString (), "interstitial ad asked for: AdFail"));
 	}
 }
