@@ -18,6 +18,15 @@ public static class Program
 		Console.WriteLine ("[scene " + Application.loadedLevel + "] " + step + ": " + what);
 	}
 
+	// The van drives into a place's trigger, waits there and drives off.
+	static void Stay (GameObject place, GameObject van, float seconds)
+	{
+		Engine.Touch (place, van);
+		Engine.Run (seconds);
+		Engine.Leave (place, van);
+		Engine.Run (0.1f);
+	}
+
 	public static void Main ()
 	{
 		Engine.scenes = Scenes.Build;
@@ -33,18 +42,10 @@ public static class Program
 		Say ("objective gone", "shown " + Shown ("LevelObjective", "InGame", "PauseButton"));
 
 		var van = GameObject.FindGameObjectWithTag ("Vehicle");
-		var shop = GameObject.Find ("MilkShop");
-		Engine.Touch (shop, van);
-		Engine.Run (4.1f);
-		Engine.Leave (shop, van);
-		Engine.Run (0.1f);
+		Stay (GameObject.Find ("MilkShop"), van, 4.1f);
 		Say ("loaded at the shop", "bottles " + Text ("MilkBottleNum"));
 		for (int i = 1; i <= 4; i++) {
-			var house = GameObject.Find ("House" + i);
-			Engine.Touch (house, van);
-			Engine.Run (3.1f);
-			Engine.Leave (house, van);
-			Engine.Run (0.1f);
+			Stay (GameObject.Find ("House" + i), van, 3.1f);
 			Say ("delivered to House" + i, "bottles " + Text ("MilkBottleNum") + ", delivered " + Text ("DropPoints_Num"));
 		}
 		Engine.Run (3);
