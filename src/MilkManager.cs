@@ -115,7 +115,7 @@ public class MilkManager : MonoBehaviour
 								
 								
 						}
-						if (TankFill_Slider.GetComponent<Image> ().fillAmount == 0.3f && renderer.collider) {
+						if (TankFill_Slider.GetComponent<Image> ().fillAmount == fillAmountTemp - 0.3f && renderer.collider) {
 								gameObject.collider.enabled = false;
 								
 								

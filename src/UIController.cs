@@ -235,8 +235,8 @@ public class UIController : MonoBehaviour
 
 
         Time.timeScale = 0;
-        // Stores the build index after this one, e.g. finishing scene 3 stores 4.
-        PlayerPrefs.SetInt("LevelsUnlocked", Application.loadedLevel + 1);
+        // Raises the count to the build index after this one, e.g. finishing scene 3 stores at least 4.
+        PlayerPrefs.SetInt("LevelsUnlocked", Mathf.Max (PlayerPrefs.GetInt("LevelsUnlocked"), Application.loadedLevel + 1));
         if (addstrue == false) {
             addstrue = false;     
             ShowAd ();

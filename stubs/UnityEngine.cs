@@ -143,6 +143,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Lerp (float a, float b, float t) { return a + (b - a) * Math.Clamp (t, 0f, 1f); }
+		public static int Max (int a, int b) { return Math.Max (a, b); }
 	}
 
 	// The engine's player log goes to standard error.

@@ -77,6 +77,8 @@ public class TankerLevelTests : Play
 		Assert.Equal (0.7f, Tank, 4);
 		Stay ("MilkShop", 5.1f);
 		Assert.Equal (0.4f, Tank, 4);
+		Stay ("MilkShop", 5.1f);
+		Assert.Equal (0.4f, Tank, 4);
 		Assert.Null (Find ("LevelCompletePanel"));
 		Stay ("MilkShop3", 5.1f);
 		Assert.True (Tank <= 0.1f);

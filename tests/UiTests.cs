@@ -38,6 +38,9 @@ public class UiTests : Play
 		Open (1);
 		Engine.Run (3.1f);
 		Assert.True (Listening);
+		Ui.PauseGame ();
+		Ui.ResumeGame ();
+		Assert.Equal (1, PlayerPrefs.GetInt ("Sound"));
 		Ui.soundSlider.GetComponent<Slider> ().value = 0;
 		Ui.PauseGame ();
 		Ui.ResumeGame ();
@@ -82,6 +85,9 @@ public class UiTests : Play
 		PlayerPrefs.SetInt ("LevelsUnlocked", 7);
 		Open (3);
 		Assert.Equal (7, PlayerPrefs.GetInt ("LevelsUnlocked"));
+		Ui.LevelComplete ();
+		Assert.Equal (7, PlayerPrefs.GetInt ("LevelsUnlocked"));
+		Time.timeScale = 1;
 		PlayerPrefs.SetFloat ("TempTimer", 42.5f);
 		Open (11);
 		Assert.Equal (7, PlayerPrefs.GetInt ("LevelsUnlocked"));
