@@ -92,13 +92,13 @@ public class MilkCustomer : MonoBehaviour
 
 		public void BottlesPicked ()
 		{
-				if (renderer.renderer.enabled) {
+				if (renderer.enabled) {
 			if(Application.loadedLevel==9)
 				{GameManager.GetComponent<GameManager>().allowTimer=true;}
 				MilkShop.GetComponent<MilkManager> ().DropPointsLeft++;
 				// Here DropPointsLeft counts pickups, and the carried bottles equal that count.
 				MilkShop.GetComponent<MilkManager> ().MilkBottles_Current = MilkShop.GetComponent<MilkManager> ().DropPointsLeft;
-				renderer.renderer.enabled = false;
+				renderer.enabled = false;
 				CustomerMapMark.SetActive (false);
 				// The shop opens after 10 pickups in scene 5 and 8 in scene 9, matching the
 				// amounts EmptyAtMilkShop drains.
@@ -122,10 +122,10 @@ public class MilkCustomer : MonoBehaviour
 						// Reaches 4 after 3 s of contact, and clamping makes the == 4 test
 						// possible.
 						MilkDrop_Slider.GetComponent<Slider> ().value = Mathf.Lerp (0, 4f, rate / 3f);
-						if (MilkDrop_Slider.GetComponent<Slider> ().value == 4 && renderer.renderer.enabled) {
+						if (MilkDrop_Slider.GetComponent<Slider> ().value == 4 && renderer.enabled) {
 								MilkShop.GetComponent<MilkManager> ().DropPointsLeft++;
 								MilkShop.GetComponent<MilkManager> ().MilkBottles_Current--;
-								renderer.renderer.enabled = false;
+								renderer.enabled = false;
 								collider.enabled = false;
 								MilkDrop_Slider.SetActive (false);
 								if (Application.loadedLevel != 7) {

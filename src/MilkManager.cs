@@ -144,7 +144,7 @@ public class MilkManager : MonoBehaviour
 						// isFilled stops further filling or emptying, and OnTriggerExit then
 						// leaves the slider alone.
 						isFilled = true;
-						renderer.renderer.enabled = false;
+						renderer.enabled = false;
 						MilkFill_Slider.SetActive (false);
 				}
 
