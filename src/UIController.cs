@@ -35,8 +35,6 @@ public class UIController : MonoBehaviour
     [SerializeField]
     string gameID = "YOUR_UNITY_ADS_GAME_ID";
 
-    int soundtemp;
-
     public int camMode;
 
     public static float soundValue;
@@ -210,8 +208,7 @@ public class UIController : MonoBehaviour
 
         Time.timeScale = 1;
 
-        soundtemp = (int)soundSlider.GetComponent<Slider> ().value;
-        PlayerPrefs.SetInt ("Sound", soundtemp);
+        PlayerPrefs.SetInt ("Sound", (int)soundSlider.GetComponent<Slider> ().value);
 
 
         UI_InGame.SetActive(true);
