@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public static implicit operator bool (Object o) { return (object)o != null; }
+		public static implicit operator bool (Object o) { return o != null; }
 	}
 
 	public class GameObject : Object
