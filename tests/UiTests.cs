@@ -87,7 +87,6 @@ public class UiTests : Play
 		Assert.Equal (7, PlayerPrefs.GetInt ("LevelsUnlocked"));
 		Ui.LevelComplete ();
 		Assert.Equal (7, PlayerPrefs.GetInt ("LevelsUnlocked"));
-		Time.timeScale = 1;
 		PlayerPrefs.SetFloat ("TempTimer", 42.5f);
 		Open (11);
 		Assert.Equal (7, PlayerPrefs.GetInt ("LevelsUnlocked"));
